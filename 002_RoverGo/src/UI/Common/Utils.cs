@@ -18,7 +18,7 @@ namespace RoverGo.UI.Common {
 
         public delegate void ChildHandler(GameObject child);
 
-        public static void IterateChildren(GameObject gameObject, ChildHandler childHandler, bool recursive) {
+        public static void IterateChildren(GameObject gameObject, ChildHandler childHandler, bool recursive = false) {
             DoIterate(gameObject, childHandler, recursive);
         }
 

@@ -4,7 +4,6 @@ using RoverGo.CoreObjects.Players;
 using RoverGo.Infrastructure.DataAccess.Common;
 using RoverGo.Infrastructure.DataAccess.Divisions;
 using RoverGo.Infrastructure.DataAccess.SQLite;
-using RoverGo.Infrastructure.DataAccess.Upgrades;
 
 namespace RoverGo.Infrastructure.DataAccess.Players
 {

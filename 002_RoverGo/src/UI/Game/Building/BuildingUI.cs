@@ -3,7 +3,6 @@ using System.Collections;
 using RoverGo.App.Game.Building.UI;
 using RoverGo.CoreObjects.Players;
 using RoverGo.Domain.Game.Building.Creating.PivotConnections;
-using RoverGo.Server.Interfaces.Responses.Users.DivisionInfo;
 using RoverGo.UI.Common;
 using RoverGo.UI.Common.BaseTypes;
 using RoverGo.UI.Game.DivisionStatistics;

@@ -1,6 +1,5 @@
 using RoverGo.Domain.Game.Building.Components.BaseTypes;
 using RoverGo.Domain.Game.Building.Components.Events;
-using RoverGo.Domain.Game.Building.Simulation;
 using RoverGo.Domain.Game.Maths;
 
 namespace RoverGo.Domain.Game.Building.Components

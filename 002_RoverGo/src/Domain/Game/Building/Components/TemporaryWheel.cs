@@ -1,8 +1,6 @@
 using Newtonsoft.Json;
 using RoverGo.Domain.Game.Building.Components.BaseTypes;
 using RoverGo.Domain.Game.Building.Components.Events;
-using RoverGo.Domain.Game.Building.Components.MarvinParts;
-using RoverGo.Domain.Game.Building.Simulation;
 using RoverGo.Domain.Game.Maths;
 
 namespace RoverGo.Domain.Game.Building.Components

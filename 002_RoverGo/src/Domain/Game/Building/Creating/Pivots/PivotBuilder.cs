@@ -10,7 +10,6 @@ using RoverGo.Domain.Game.Building.Repositories;
 using RoverGo.Domain.Game.Maths;
 using UnityEngine;
 using RoverGo.App.Game.Building.UI;
-using RoverGo.Domain.Game.Building.Simulation;
 using RoverGo.App.Game.Building.Creating;
 using UnityEngine.EventSystems;
 

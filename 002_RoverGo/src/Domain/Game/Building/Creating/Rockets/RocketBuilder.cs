@@ -8,7 +8,6 @@ using RoverGo.Domain.Game.Building.Repositories;
 using RoverGo.Domain.Game.Maths;
 using UnityEngine;
 using System.Linq;
-using RoverGo.Domain.Game.Building.Simulation;
 using RoverGo.App.Game.Building.UI;
 using RoverGo.Domain.Game.Audio;
 using RoverGo.App.Game.Building.Creating;

@@ -1,0 +1,11 @@
+using RoverGo.App.Shared.UI;
+
+namespace RoverGo.App.Game.Building.UI
+{
+    /// <summary>
+    /// The building screen.
+    /// </summary>
+    public interface IBuildingUI : IUIWithVoluntaryAds
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace RoverGo.App.StarShopping
+{
+    /// <summary>
+    /// Event data of the contract that names it; empty, as nothing here raises the event.
+    /// </summary>
+    public class StarShopProductEventArgs : EventArgs
+    {
+    }
+}
