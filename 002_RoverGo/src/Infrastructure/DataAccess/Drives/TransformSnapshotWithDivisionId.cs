@@ -38,7 +38,8 @@ namespace RoverGo.Infrastructure.DataAccess.Drives
         }
 
         /// <summary>
-        /// Id auto-increments, yet the value copied from the snapshot is inserted too.
+        /// Id auto-increments, so the value copied from the snapshot is not inserted: SQLite gives
+        /// each row a new one.
         /// </summary>
         [SQLite.PrimaryKey, SQLite.AutoIncrement]
 		public int Id { get; set; }

@@ -42,7 +42,7 @@ namespace RoverGo.Infrastructure.DataAccess.Players
                 Ranking = player.Ranking,
                 RelativeRanking = player.RelativeRanking,
                 HasEarnedMoneyFromRace = player.HasEarnedMoneyFromRace,
-                UpgradingStatus = JsonConvert.SerializeObject(player.UpgradingStatus ?? new UpgradingStatus()),
+                UpgradingStatus = JsonConvert.SerializeObject(player.UpgradingStatus),
                 PractiseDivisionIds = JoinIds(player.PractiseDivisions),
                 AlreadyPractisedDivisionIds = JoinIds(player.AlreadyPractisedDivisions)
             };
@@ -61,7 +61,7 @@ namespace RoverGo.Infrastructure.DataAccess.Players
                 Ranking = Ranking,
                 RelativeRanking = RelativeRanking,
                 HasEarnedMoneyFromRace = HasEarnedMoneyFromRace,
-                UpgradingStatus = JsonConvert.DeserializeObject<UpgradingStatus>(UpgradingStatus ?? "") ?? new UpgradingStatus(),
+                UpgradingStatus = JsonConvert.DeserializeObject<UpgradingStatus>(UpgradingStatus) ?? new UpgradingStatus(),
                 AlreadyPractisedDivisions = FindDivisions(AlreadyPractisedDivisionIds, divisions)
             };
             player.SetPractiseDivisions(FindDivisions(PractiseDivisionIds, divisions));
