@@ -70,8 +70,9 @@ namespace RoverGo.Domain.Game.Building.Repositories
 
         /// <summary>
         /// The position projected onto the bar: 0 at its start, 1 at its end, clamped to the bar.
+        /// Any bar will do.
         /// </summary>
-        public static float GetRocketPositionPhase(SteelBar bar, Vector position)
+        public static float GetRocketPositionPhase(PivotConnection bar, Vector position)
         {
             var along = bar.EndPosition - bar.StartPosition;
             var fromStart = position - bar.StartPosition;

@@ -6,7 +6,8 @@ using RoverGo.Domain.Game.Building.Positioning.Dragging.Snapping;
 namespace RoverGo.Domain.Game.Building.Positioning.Dragging
 {
     /// <summary>
-    /// Moves a part with a press, snapped where the snapper requires, until the press is released.
+    /// Moves a part with a press, from where the press is now, snapped where the snapper requires,
+    /// until the press is released.
     /// </summary>
     public class ComponentDragger
     {
@@ -27,6 +28,7 @@ namespace RoverGo.Domain.Game.Building.Positioning.Dragging
                 pressingSession.PositionChanged -= follow;
                 pressingSession.Released -= release;
             };
+            component.Position = _snapper.ConvertToSnappedPositionIfRequired(pressingSession.CurrentPosition);
             pressingSession.PositionChanged += follow;
             pressingSession.Released += release;
         }
