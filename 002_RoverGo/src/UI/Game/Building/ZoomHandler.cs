@@ -3,13 +3,13 @@ using UnityEngine;
 namespace RoverGo.UI.Game.Building
 {
     /// <summary>
-    /// While enabled, scrolling zooms the build camera in and out, and dragging pans it. It never
-    /// zooms out beyond the camera's size at the start.
+    /// While enabled, scrolling zooms the build camera in and out (a scroll of 0.5 halves the view),
+    /// and dragging pans it. It zooms in at most MaximalZoom times and never out beyond the
+    /// camera's size at the start.
     /// </summary>
     public class ZoomHandler : MonoBehaviour
     {
-        public float ZoomSpeed = 5f;
-        public float MinimalSize = 0.5f;
+        public float MaximalZoom = 4f;
 
         private float _startSize;
         private Vector3? _previousPointerPosition;
@@ -28,7 +28,7 @@ namespace RoverGo.UI.Game.Building
         {
             var camera = Camera.main;
             var scroll = Input.GetAxis("Mouse ScrollWheel");
-            camera.orthographicSize = Mathf.Clamp(camera.orthographicSize - scroll * ZoomSpeed, MinimalSize, _startSize);
+            camera.orthographicSize = Mathf.Clamp(camera.orthographicSize * (1f - scroll), _startSize / MaximalZoom, _startSize);
 
             if (Input.GetMouseButton(0))
             {

@@ -1,3 +1,4 @@
+using System;
 using RoverGo.App.Shared.UI;
 
 namespace RoverGo.App.Game.Building.UI
@@ -7,5 +8,6 @@ namespace RoverGo.App.Game.Building.UI
     /// </summary>
     public interface IBuildingMenuUI : IUnityUI
     {
+        event EventHandler ResetBuildRequested;
     }
 }
