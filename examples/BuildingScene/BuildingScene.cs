@@ -40,7 +40,7 @@ namespace RoverGo.Examples
             var camera = new GameObject("Main Camera").AddComponent<Camera>();
             camera.orthographicSize = 0.6f;
             camera.transform.position = new Vector3(0.5f, 0.5f, -10f);
-            new GameObject("BuildingAudioSource").AddComponent<AudioSource>();
+            new GameObject("BuildingAudioSource").AddComponent<AudioSource>().clip = Resources.Load<AudioClip>("Audio/Building");
             new GameObject("PreservedAudioSource").AddComponent<AudioSource>().gameObject.AddComponent<PreserveBetweenScenesAudioSource>();
 
             var root = new GameObject("BuildingScene");
@@ -179,11 +179,16 @@ namespace RoverGo.Examples
             return gameObject.AddComponent<T>();
         }
 
+        private static readonly string[] WidgetsInRows = {"DropTimeText", "AdvanceTimeText", "PremiumPassProductPriceText"};
+        private static readonly string[] WidgetsInButtonGroup = {"GoButton", "PractiseButton", "BuyMoreRacesButton", "MissionButton"};
+
         /// <summary>
-        /// Gives each public widget field of a screen its own object in a row of its own, as the
-        /// scene file does; the game's own widgets get their widgets too. Clips are blank.
+        /// Gives each public widget field of a screen an object of its own, as the scene file
+        /// does: most stand side by side under the screen, a few texts in a row of their own, the
+        /// race buttons in a group. The game's own widgets get their widgets too. Images show
+        /// blank sprites and clips are blank.
         /// </summary>
-        private static T Fill<T>(T screen) where T : Component
+        public static T Fill<T>(T screen) where T : Component
         {
             foreach (var field in screen.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
@@ -196,13 +201,22 @@ namespace RoverGo.Examples
                 {
                     continue;
                 }
-                var row = new GameObject(field.Name + "Row");
-                row.transform.SetParent(screen.transform, false);
+                var parent = screen.transform;
+                if (WidgetsInRows.Contains(field.Name) || WidgetsInButtonGroup.Contains(field.Name))
+                {
+                    var groupName = WidgetsInRows.Contains(field.Name) ? field.Name + "Row" : "Buttons";
+                    parent = screen.transform.Cast<Transform>().FirstOrDefault(t => t.gameObject.name == groupName);
+                    if (parent == null)
+                    {
+                        parent = new GameObject(groupName).transform;
+                        parent.SetParent(screen.transform, false);
+                    }
+                }
                 var widget = new GameObject(field.Name);
-                widget.transform.SetParent(row.transform, false);
+                widget.transform.SetParent(parent, false);
                 if (!typeof(Graphic).IsAssignableFrom(field.FieldType) && field.FieldType != typeof(AudioSource))
                 {
-                    widget.AddComponent<Image>();
+                    widget.AddComponent<Image>().sprite = Resources.Load<Sprite>("Images/" + field.Name);
                 }
                 if (typeof(Button).IsAssignableFrom(field.FieldType))
                 {

@@ -56,6 +56,7 @@ namespace RoverGo.Tests.Scene
         {
             var scene = Play("press 0.42 0.46", "drag 0.42 0.2", "release", "tap StartAddingWheel", "drag 0.43 0.21", "release");
             Assert.StartsWith("wheels 1", scene.Describe());
+            Assert.NotEmpty(GameObject.Find("BuildingAudioSource").GetComponent<AudioSource>().Played);
 
             scene.Do("tap ResetBuild");
 

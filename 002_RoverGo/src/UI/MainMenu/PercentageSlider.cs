@@ -4,7 +4,8 @@ namespace RoverGo.UI.MainMenu {
     using UnityEngine;
 
     /// <summary>
-    /// Shows the player's relative ranking on the division card, or a dash without a result.
+    /// Shows the player's relative ranking on the division card. A new percentage counts as a
+    /// result; telling that the player has none shows a dash instead.
     /// </summary>
     public class PercentageSlider : MonoBehaviour {
 
@@ -12,26 +13,15 @@ namespace RoverGo.UI.MainMenu {
 
         private float _percentage;
 
-        private bool _playerHasResult = true;
-
         public float Percentage {
-            get { return this._percentage; }
             set {
                 this._percentage = value;
-                this.Show();
+                this.PercentageText.text = Utils.FormatPercentage(value);
             }
         }
 
         public bool PlayerHasResult {
-            get { return this._playerHasResult; }
-            set {
-                this._playerHasResult = value;
-                this.Show();
-            }
-        }
-
-        private void Show() {
-            this.PercentageText.text = this._playerHasResult ? Utils.FormatPercentage(this._percentage) : "-";
+            set { this.PercentageText.text = value ? Utils.FormatPercentage(this._percentage) : "-"; }
         }
     }
 }
