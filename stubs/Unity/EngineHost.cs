@@ -64,7 +64,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A fresh engine for the next run: no objects, no saved preferences, no input.
+        /// A fresh engine for the next run: no objects, no saved preferences, no input, no URL
+        /// opened.
         /// </summary>
         public static void Reset()
         {
@@ -72,6 +73,7 @@ namespace UnityEngine
             LoadScene();
             PlayerPrefs.DeleteAll();
             Input.Reset();
+            Application.OpenedURLs.Clear();
         }
     }
 }
