@@ -130,6 +130,7 @@ namespace RoverGo.Examples
             {
                 $"wheels {ui.WheelCounter.text} | springs {ui.SpringCounter.text} | rockets {ui.RocketCounter.text} | races {ui.RemainingRacesCounter.text}" +
                 $" | money {ui.MoneyText.text} | stars {ui.StarCountText.text} | grid {OnOff(ui.GridButton.isOn)} | zoom {OnOff(ui.ZoomButton.isOn)}" +
+                $" | remove button {(ui.RemoveButton.gameObject.activeSelf ? "shown" : "hidden")}" +
                 $" | view {Camera.main.orthographicSize * 2:0.###} wide at ({Camera.main.transform.position.x:0.###}, {Camera.main.transform.position.y:0.###})",
                 ui.UpgradePartsPanel.activeSelf ? "note: upgrade your parts in the rover shop" : null,
                 ui.MessageBox.gameObject.activeSelf ? "message: " + ui.MessageBox.Text.text : null,

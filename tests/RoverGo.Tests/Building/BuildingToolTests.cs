@@ -17,7 +17,13 @@ namespace RoverGo.Tests.Building
         [Fact]
         public void BarDraggedFromAPivotIsKeptOnlyWhereValid()
         {
-            _workshop.Drag(0.42, 0.46, 0.42, 0.2);
+            var session = _workshop.Press(0.42, 0.46);
+            session.MoveTo(new Vector(0.421, 0.461));
+            Assert.Empty(_workshop.Repository.GetAllComponents().OfType<PivotConnection>());
+            session.MoveTo(new Vector(0.42, 0.2));
+            session.ReleaseManually();
+            // A finger that trembles on a pivot only selects it.
+            _workshop.Drag(0.42, 0.2, 0.421, 0.201);
             _workshop.Material.SetSelectedMaterial(ConnectionMaterial.Spring);
             _workshop.Drag(0.42, 0.2, 0.6, 0.2);
 
@@ -26,7 +32,7 @@ namespace RoverGo.Tests.Building
             Assert.Equal(1, _workshop.Springs.RemainingSprings);
             Assert.Equal(new[] {"Pivot", "Pivot"}, _workshop.PlayedSounds);
 
-            var session = _workshop.Press(0.6, 0.2);
+            session = _workshop.Press(0.6, 0.2);
             session.MoveTo(new Vector(0.8, 0.2));
             _workshop.Repository.GetAllComponents().OfType<SpringBar>().Single(b => !b.IsVisible).AddCollision(_workshop.All<SteelBar>()[0]);
             session.ReleaseManually();
@@ -123,7 +129,8 @@ namespace RoverGo.Tests.Building
             Assert.Empty(_workshop.All<PivotConnection>());
             Assert.Empty(_workshop.All<Wheel>());
             Assert.Empty(_workshop.All<Rocket>());
-            Assert.Equal(new[] {new Vector(0.2, 0.3), new Vector(0.7, 0.3)}, _workshop.All<Pivot>().Skip(4).Select(p => p.Position));
+            // The pivots cut off from the body went too.
+            Assert.All(_workshop.Repository.GetAllComponents().OfType<Pivot>(), p => Assert.IsType<MarvinPivot>(p));
             Assert.Equal(new[] {2, 2, 1}, new[] {_workshop.Wheels.RemainingWheels, _workshop.Springs.RemainingSprings, _workshop.Rockets.RemainingRockets});
             Assert.Equal(2, _workshop.PlayedSounds.Count(s => s == "Removed"));
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using RoverGo.CoreObjects.Divisioning;
 using RoverGo.CoreObjects.Players;
@@ -5,6 +6,7 @@ using RoverGo.Examples;
 using RoverGo.Infrastructure.DataAccess.Common;
 using RoverGo.Infrastructure.DataAccess.Divisions;
 using RoverGo.Infrastructure.DataAccess.Players;
+using RoverGo.UI.Game.Audio;
 using UnityEngine;
 using Xunit;
 
@@ -52,16 +54,48 @@ namespace RoverGo.Tests.Scene
         }
 
         [Fact]
-        public void ResetBuildLeavesOnlyTheBody()
+        public void ResetBuildEndsThePressAndLeavesOnlyTheBodyWithNothingSelected()
         {
-            var scene = Play("press 0.42 0.46", "drag 0.42 0.2", "release", "tap StartAddingWheel", "drag 0.43 0.21", "release");
-            Assert.StartsWith("wheels 1", scene.Describe());
+            var scene = Play("press 0.42 0.46", "drag 0.42 0.2", "release", "press 0.42 0.2", "release", "tap StartAddingWheel", "drag 0.43 0.21");
             Assert.NotEmpty(GameObject.Find("BuildingAudioSource").GetComponent<AudioSource>().Played);
+            Assert.Contains("remove button shown", scene.Describe());
 
             scene.Do("tap ResetBuild");
+            scene.Do("release");
+            Assert.Contains("remove button hidden", scene.Describe());
+            var played = GameObject.Find("GameAudioPlayer").GetComponent<GameAudioPlayer>().SoundSource.Played;
+            var playedAfterReset = played.Count;
+            scene.Do("tap RemoveSelectedComponent");
 
             Assert.StartsWith("wheels 2", scene.Describe());
             Assert.EndsWith(Body, scene.Describe());
+            Assert.Equal(playedAfterReset, played.Count);
+        }
+
+        [Fact]
+        public void ToolsOpenNoPressWhileBuildingIsDisabled()
+        {
+            var scene = Play("tap ToggleZoom", "tap StartAddingWheel", "release", "tap ToggleZoom", "press 0.42 0.46", "release");
+
+            Assert.StartsWith("wheels 2", scene.Describe());
+            Assert.EndsWith(Body, scene.Describe());
+        }
+
+        [Fact]
+        public void RemoveButtonShowsWhileARemovablePartIsSelected()
+        {
+            var scene = Play();
+            var shown = new List<bool> {scene.Describe().Contains("remove button shown")};
+            scene.Do("press 0.42 0.46");
+            scene.Do("drag 0.3 0.3");
+            foreach (var line in new[] {"release", "press 0.3 0.3", "press 0.9 0.9", "press 0.3 0.3", "press 0.5 0.5", "press 0.3 0.3", "tap RemoveSelectedComponent"})
+            {
+                scene.Do(line);
+                scene.Do("release");
+                shown.Add(scene.Describe().Contains("remove button shown"));
+            }
+
+            Assert.Equal(new[] {false, false, true, false, true, false, true, false}, shown);
         }
 
         [Fact]
@@ -69,6 +103,8 @@ namespace RoverGo.Tests.Scene
         {
             var scene = Play("press 0.42 0.46", "drag 0.42 0.2", "release", "press 0.58 0.46", "drag 0.3 0.3");
             var bars = scene.BuildArea.Cast<Transform>().Where(t => t.gameObject.name == "SteelBar").Select(t => t.GetChild(0).GetComponent<Collider2D>()).ToArray();
+
+            Assert.Null(scene.BuildArea.Cast<Transform>().Single(t => t.gameObject.name == "TemporaryPivotConnection").GetChild(0).GetComponent<Collider2D>());
 
             EngineHost.Trigger(bars[0], bars[1], true);
             scene.Do("release");

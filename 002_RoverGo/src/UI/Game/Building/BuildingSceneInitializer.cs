@@ -84,10 +84,24 @@ namespace RoverGo.UI.Game.Building
             buildingUI.SetRemainingRaceCount(player.RemainingRacesInCurrentShare);
             buildingUI.SetDivisionCardOfflineMode();
 
+            buildingUI.RemovePartButtonIsVisible = false;
+            pressingStrategy.SelectionChanged += (o, e) => buildingUI.RemovePartButtonIsVisible = pressingStrategy.SelectedComponentIsRemovable;
+
+            // While building is disabled a tool opens no press.
             buildingUI.StartAddingRocketRequested += (o, e) =>
-                rocketBuilderFactory.CreateBuilder().StartCreatingNewRocketToCurrentInputPosition(PressingSessionManager.CreateNewPressingSession());
+            {
+                if (PressingSessionManager.enabled)
+                {
+                    rocketBuilderFactory.CreateBuilder().StartCreatingNewRocketToCurrentInputPosition(PressingSessionManager.CreateNewPressingSession());
+                }
+            };
             buildingUI.StartAddingWheelRequested += (o, e) =>
-                wheelBuilder.StartCreatingNewWheelToCurrentInputPosition(PressingSessionManager.CreateNewPressingSession());
+            {
+                if (PressingSessionManager.enabled)
+                {
+                    wheelBuilder.StartCreatingNewWheelToCurrentInputPosition(PressingSessionManager.CreateNewPressingSession());
+                }
+            };
             buildingUI.SelectedConnectionMaterialChanged += (o, e) => materialHolder.SetSelectedMaterial(e.Material);
             buildingUI.RemoveSelectedComponentRequested += (o, e) => pressingStrategy.RemoveSelectedComponent();
             buildingUI.ToggleGridRequested += (o, e) => grid.IsEnabled = !grid.IsEnabled;
@@ -95,8 +109,10 @@ namespace RoverGo.UI.Game.Building
             buildingUI.DisableBuildRequested += (o, e) => PressingSessionManager.enabled = false;
             buildingMenuUI.ResetBuildRequested += (o, e) =>
             {
+                PressingSessionManager.ReleaseAllPressingSessions();
                 repositoryInitializer.ClearAndInitializeComponentRepository();
                 countLimitInitializer.InitializeCountsAccordingCurrentStateOfComponentRepository();
+                pressingStrategy.ClearSelection();
             };
             GameAudioPlayer.StartGameMusic();
         }

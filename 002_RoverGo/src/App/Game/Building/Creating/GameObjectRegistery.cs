@@ -15,7 +15,7 @@ namespace RoverGo.App.Game.Building.Creating
     /// Gives each part in the repository a game object under the build area and drops it when the
     /// part is removed. The object's first child carries the part's outline, collider and
     /// renderer; a bar's object is as long as the bar. When two parts' colliders touch, each part
-    /// is told of the other.
+    /// is told of the other. Previews get no collider: the validators and the hidden real parts judge where they go.
     /// </summary>
     public class GameObjectRegistery
     {
@@ -47,10 +47,13 @@ namespace RoverGo.App.Game.Building.Creating
             child.transform.SetParent(gameObject.transform, false);
             child.AddComponent<Outline>().enabled = false;
             child.AddComponent<SpriteRenderer>();
-            child.AddComponent<Collider2D>();
-            var collider = child.AddComponent<BuildComponentColliderBehavior>();
-            collider.TriggerEnter += (sender, args) => ComponentOf(args.ThisObject)?.AddCollision(ComponentOf(args.OtherObject));
-            collider.TriggerExit += (sender, args) => ComponentOf(args.ThisObject)?.RemoveCollision(ComponentOf(args.OtherObject));
+            if (!(component is TemporaryPivotConnection || component is TemporaryWheel || component is TemporaryRocket))
+            {
+                child.AddComponent<Collider2D>();
+                var collider = child.AddComponent<BuildComponentColliderBehavior>();
+                collider.TriggerEnter += (sender, args) => ComponentOf(args.ThisObject)?.AddCollision(ComponentOf(args.OtherObject));
+                collider.TriggerExit += (sender, args) => ComponentOf(args.ThisObject)?.RemoveCollision(ComponentOf(args.OtherObject));
+            }
             if (component is PivotConnection)
             {
                 child.AddComponent<BuildComponentSoundHandler>();

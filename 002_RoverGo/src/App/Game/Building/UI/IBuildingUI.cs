@@ -25,5 +25,7 @@ namespace RoverGo.App.Game.Building.UI
         void SetMoney(Money money);
         void SetRemainingRaceCount(int count);
         void SetDivisionCardOfflineMode();
+
+        bool RemovePartButtonIsVisible { set; }
     }
 }

@@ -12,7 +12,7 @@ namespace RoverGo.Domain.Game.Building.PressingStrategies
 {
     /// <summary>
     /// A press selects the part under it, or clears the selection on empty space. Dragging a press
-    /// from a pivot builds a new pivot and bar, finished on release.
+    /// off a pivot builds a new pivot and bar, finished on release.
     /// </summary>
     public class BuildingPressingStrategy : IPressingStrategy
     {
@@ -35,7 +35,19 @@ namespace RoverGo.Domain.Game.Building.PressingStrategies
             _audioPlayer = audioPlayer;
         }
 
-        public BuildComponent SelectedComponent { get; private set; }
+        private BuildComponent _selectedComponent;
+
+        public event EventHandler SelectionChanged = delegate { };
+
+        public BuildComponent SelectedComponent
+        {
+            get { return _selectedComponent; }
+            private set
+            {
+                _selectedComponent = value;
+                SelectionChanged(this, EventArgs.Empty);
+            }
+        }
 
         /// <summary>
         /// The body and its pivots stay.
@@ -48,16 +60,25 @@ namespace RoverGo.Domain.Game.Building.PressingStrategies
             SelectedComponent = _componentsInPositionSolver.GetOutermostComponentInPosition(pressingSession.CurrentPosition);
             if (SelectedComponent is Pivot sourcePivot)
             {
-                // The bar starts with the first move, so a tap on a pivot only selects it.
+                // The bar starts once the press leaves the pivot, so a tap on a pivot only selects it.
                 EventHandler<PositionEventArgs> startBar = null;
                 startBar = (sender, args) =>
                 {
+                    if (pressingSession.TotalMovement.Length <= ComponentsInPositionSolver.PivotRadius)
+                    {
+                        return;
+                    }
                     pressingSession.PositionChanged -= startBar;
                     _pivotBuilder.StartConstructingNewPivot(sourcePivot, pressingSession);
                     pressingSession.Released += (o, e) => FinishBar();
                 };
                 pressingSession.PositionChanged += startBar;
             }
+        }
+
+        public void ClearSelection()
+        {
+            SelectedComponent = null;
         }
 
         /// <summary>

@@ -25,9 +25,25 @@ namespace RoverGo.Domain.Game.Building.Repositories
 
         /// <summary>
         /// Removing a part that is not here does nothing. A pivot takes the bars and wheels on it
-        /// along, and a steel bar its rockets.
+        /// along, and a steel bar its rockets. Parts are built outward from the body, so a pivot
+        /// that no longer reaches a body pivot through bars goes too, with what is on it.
         /// </summary>
         public void RemoveComponent(BuildComponent component)
+        {
+            RemoveWithDependents(component);
+            var reached = new HashSet<Pivot>(_components.OfType<MarvinPivot>());
+            var bars = _components.OfType<PivotConnection>().ToList();
+            PivotConnection joinedBar;
+            while ((joinedBar = bars.FirstOrDefault(b => reached.Contains(b.StartComponent) || reached.Contains(b.EndComponent))) != null)
+            {
+                bars.Remove(joinedBar);
+                reached.Add(joinedBar.StartComponent);
+                reached.Add(joinedBar.EndComponent);
+            }
+            _components.OfType<Pivot>().Where(p => !reached.Contains(p)).ToList().ForEach(RemoveWithDependents);
+        }
+
+        private void RemoveWithDependents(BuildComponent component)
         {
             if (!_components.Remove(component))
             {
@@ -39,7 +55,7 @@ namespace RoverGo.Domain.Game.Building.Repositories
                 c is PivotConnection connection && (connection.StartComponent == component || connection.EndComponent == component) ||
                 c is Wheel wheel && wheel.AttachedPivot == component ||
                 c is Rocket rocket && rocket.Bar == component).ToList();
-            dependentComponents.ForEach(RemoveComponent);
+            dependentComponents.ForEach(RemoveWithDependents);
         }
 
         public void ReplaceAllComponents(IEnumerable<BuildComponent> components)
