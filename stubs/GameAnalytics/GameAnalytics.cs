@@ -6,10 +6,7 @@ namespace GameAnalyticsSDK
 {
     public enum GAProgressionStatus
     {
-        Undefined,
-        Start,
-        Complete,
-        Fail
+        Complete
     }
 
     public static class GameAnalytics

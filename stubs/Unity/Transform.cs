@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        public int childCount => _children.Count;
-
         public Transform GetChild(int index)
         {
             return _children[index];

@@ -81,8 +81,6 @@ namespace UnityEngine.UI
 
         public void OnPointerEnter(PointerEventData eventData) => Transition(SelectionState.Highlighted);
 
-        public void OnPointerExit(PointerEventData eventData) => Transition(SelectionState.Normal);
-
         protected virtual void DoStateTransition(SelectionState state, bool instant)
         {
         }

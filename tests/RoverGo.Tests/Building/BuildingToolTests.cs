@@ -59,10 +59,10 @@ namespace RoverGo.Tests.Building
             var second = PlaceRocket(0.41, 0.4);
             var noneLeft = PlaceRocket(0.41, 0.25);
 
-            Assert.Equal("(0.42, 0.3)", first.Position.ToString());
+            Assert.Equal((0.42, 0.3), (first.Position.X, System.Math.Round(first.Position.Y, 3)));
             Assert.Null(tooClose);
             Assert.Null(farAway);
-            Assert.Equal("(0.42, 0.4)", second.Position.ToString());
+            Assert.Equal((0.42, 0.4), (second.Position.X, System.Math.Round(second.Position.Y, 3)));
             Assert.Null(noneLeft);
             Assert.Equal(2, _workshop.All<Rocket>().Length);
             Assert.Empty(_workshop.All<TemporaryRocket>());

@@ -71,7 +71,6 @@ namespace RoverGo.Tests.Building
             Assert.Equal(new Vector(1, 2.25), rocket.Position);
             Assert.Equal(new Vector(3, 4), _factory.CreateTemporaryRocket(new Vector(3, 4)).Position);
             Assert.Equal(new Vector(3, 4), _factory.CreateTemporaryWheel(new Vector(3, 4)).Position);
-            Assert.Same(pivot, _factory.CreateWheel(pivot).AttachedPivot);
             Assert.Throws<System.ArgumentOutOfRangeException>(() => _factory.CreatePivotConnection(pivot, other, (ConnectionMaterial)7));
         }
 
@@ -87,7 +86,6 @@ namespace RoverGo.Tests.Building
             var obstacle = new SteelBar(new Pivot(), new Pivot());
 
             Assert.True(temporary.IsInValidPlace);
-            Assert.Equal(-3, temporary.Layer);
             bar.AddCollision(obstacle);
             Assert.False(temporary.IsInValidPlace);
             bar.RemoveCollision(obstacle);

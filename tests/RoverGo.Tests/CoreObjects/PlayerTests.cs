@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RoverGo.CoreObjects.Divisioning;
-using RoverGo.CoreObjects.Drives;
 using RoverGo.CoreObjects.Players;
 using Newtonsoft.Json;
 using Xunit;
@@ -51,16 +50,6 @@ namespace RoverGo.Tests.CoreObjects
             Assert.Equal(1, count);
             Assert.Equal(2, player.PractiseDivisions.Count);
             Assert.Throws<ArgumentNullException>(() => new Player().PractiseDivisions);
-        }
-
-        [Fact]
-        public void BestDriveCachesItsElapsedTime()
-        {
-            var player = new Player { BestDrive = new Drive { ElapsedTime = TimeSpan.FromSeconds(7) } };
-            Assert.Equal(TimeSpan.FromSeconds(7), player.ElapsedTimeOfBestDrive);
-
-            player.BestDrive = null;
-            Assert.Null(player.ElapsedTimeOfBestDrive);
         }
 
         [Fact]

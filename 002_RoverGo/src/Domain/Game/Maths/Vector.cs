@@ -36,10 +36,5 @@ namespace RoverGo.Domain.Game.Maths
         {
             return new Vector(a.X + (b.X - a.X) * t, a.Y + (b.Y - a.Y) * t);
         }
-
-        public override string ToString()
-        {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.###}, {1:0.###})", X, Y);
-        }
     }
 }
