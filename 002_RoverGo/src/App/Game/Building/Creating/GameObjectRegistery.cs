@@ -15,7 +15,8 @@ namespace RoverGo.App.Game.Building.Creating
     /// Gives each part in the repository a game object under the build area and drops it when the
     /// part is removed. The object's first child carries the part's outline, collider and
     /// renderer; a bar's object is as long as the bar. When two parts' colliders touch, each part
-    /// is told of the other. Previews get no collider: the validators and the hidden real parts judge where they go.
+    /// is told of the other. Previews get no collider: the validators and the hidden real parts
+    /// judge where they go.
     /// </summary>
     public class GameObjectRegistery
     {
