@@ -105,9 +105,10 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Reads a local file at once; only the Android copy of the databases uses it.
+    /// Reads a local file at once; only the Android copy of the databases uses it. It holds no
+    /// native request, so disposing it releases nothing.
     /// </summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         public WWW(string url)
         {
@@ -117,5 +118,9 @@ namespace UnityEngine
         public bool isDone => true;
 
         public byte[] bytes { get; }
+
+        public void Dispose()
+        {
+        }
     }
 }

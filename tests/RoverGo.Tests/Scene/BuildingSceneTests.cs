@@ -56,7 +56,7 @@ namespace RoverGo.Tests.Scene
         [Fact]
         public void ResetBuildEndsThePressAndLeavesOnlyTheBodyWithNothingSelected()
         {
-            var scene = Play("press 0.42 0.46", "drag 0.42 0.2", "release", "press 0.42 0.2", "release", "tap StartAddingWheel", "drag 0.43 0.21");
+            var scene = Play("press 0.42 0.46", "drag 0.42 0.3", "drag 0.42 0.2", "release", "press 0.42 0.2", "release", "tap StartAddingWheel", "drag 0.43 0.21");
             Assert.NotEmpty(GameObject.Find("BuildingAudioSource").GetComponent<AudioSource>().Played);
             Assert.Contains("remove button shown", scene.Describe());
 

@@ -144,8 +144,7 @@ namespace RoverGo.Tests.UI
             Assert.Equal(0, adding);
             _ui.GoButtonIsEnabled = true;
             _ui.BuyMoreRacesButtonIsEnabled = true;
-            Assert.False(_ui.GoButton.interactable);
-            Assert.True(_ui.BuyMoreRacesButton.interactable);
+            Assert.False(_ui.GoButton.interactable || _ui.BuyMoreRacesButton.interactable);
 
             _ui.FunctionalityIsEnabled = true;
             _ui.BuyMoreRacesButtonIsEnabled = false;

@@ -18,6 +18,7 @@ namespace RoverGo.Domain.Upgrades
 		#region Fields
 
 		private CoreObjects.Players.ComponentLevels _componentLevels;
+		private bool _upgradingImmediately;
 
 		#endregion
 
@@ -115,11 +116,13 @@ namespace RoverGo.Domain.Upgrades
 		#region Methods
 		/// <summary>
 		/// Finishes at once with initUpgrade set, so no analytics event is sent and the finish has
-		/// no sound.
+		/// no sound, also when a zero waiting time finishes it inside StartUpgrading.
 		/// </summary>
 		public virtual void UpgradeImmediately(CoreObjects.Players.ComponentLevels currentLevels)
         {
+			_upgradingImmediately = true;
 			StartUpgrading(currentLevels);
+			_upgradingImmediately = false;
 			SkipWaiting(true);
         }
 
@@ -168,7 +171,7 @@ namespace RoverGo.Domain.Upgrades
 
 			if(RemainingTime.Ticks <= 0)
             {
-				FinishUpgrading();
+				FinishUpgrading(_upgradingImmediately);
             }
 		}
 		

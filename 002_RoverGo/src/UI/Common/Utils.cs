@@ -14,7 +14,7 @@ namespace RoverGo.UI.Common {
         /// Keyed by target. A new fade on the same target stops the earlier one, so two fades never
         /// fight over the same alpha.
         /// </summary>
-        private static Dictionary<object, Coroutine> _fadeAnims = new Dictionary<object, Coroutine>();
+        private static Dictionary<object, (MonoBehaviour sender, Coroutine anim)> _fadeAnims = new Dictionary<object, (MonoBehaviour sender, Coroutine anim)>();
 
         public delegate void ChildHandler(GameObject child);
 
@@ -23,17 +23,17 @@ namespace RoverGo.UI.Common {
         }
 
         /// <summary>
-        /// Calls the handler on the root and on each direct child. Recursive calls also revisit the
-        /// child as their own root, so nested objects are handled more than once.
+        /// Calls the handler on the root and on each direct child; recursive calls handle each
+        /// child as their own root, so every nested object is handled once.
         /// </summary>
         static void DoIterate(GameObject gameObject, ChildHandler childHandler, bool recursive) {
             childHandler(gameObject);
 
             foreach (Transform childTransform in gameObject.transform) {
-                childHandler(childTransform.gameObject);
-
                 if (recursive) {
                     DoIterate(childTransform.gameObject, childHandler, true);
+                } else {
+                    childHandler(childTransform.gameObject);
                 }
             }
         }
@@ -78,16 +78,15 @@ namespace RoverGo.UI.Common {
 
             if (origValue.HasValue) {
                 if (_fadeAnims.ContainsKey(target)) {
-                    // The fade is stopped on the current sender. If another behaviour started it,
-                    // this stop may not end it.
-                    sender.StopCoroutine(_fadeAnims[target]);
+                    // The fade is stopped on the behaviour that started it.
+                    _fadeAnims[target].sender.StopCoroutine(_fadeAnims[target].anim);
                     _fadeAnims.Remove(target);
                 }
 
                 // On an inactive sender, the old fade is removed but no new one starts, and the
                 // callback is not called.
                 if (sender.isActiveAndEnabled) {
-                    _fadeAnims.Add(target, sender.StartCoroutine(Anim(duration, ratio => {
+                    _fadeAnims.Add(target, (sender, sender.StartCoroutine(Anim(duration, ratio => {
                         // The fade starts at the current alpha, not at 0 or 1. For example, with
                         // alpha at 0.4, a fade in to 0.8 moves from 0.4 to 0.8.
                         var newAlpha = Mathf.Lerp(origValue.Value, (fadeIn ? 1f : 0f) * targetValue, EaseInOut(ratio));
@@ -108,7 +107,7 @@ namespace RoverGo.UI.Common {
                         if (callback != null) {
                             callback();
                         }
-                    })));
+                    }))));
                 }
             }
         }

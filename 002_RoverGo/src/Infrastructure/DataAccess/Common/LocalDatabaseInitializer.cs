@@ -28,11 +28,13 @@ namespace RoverGo.Infrastructure.DataAccess.Common
 
 			if (Application.platform == RuntimePlatform.Android)
             {
-				var task = new WWW(sourceDbPath);
-				yield return new WaitUntil(() => task.isDone);
+				using (var task = new WWW(sourceDbPath))
+				{
+					yield return new WaitUntil(() => task.isDone);
 
-				// Overwrites any earlier copy, the same as the other branch.
-				File.WriteAllBytes(targetPath, task.bytes);
+					// Overwrites any earlier copy, the same as the other branch.
+					File.WriteAllBytes(targetPath, task.bytes);
+				}
 			}
 			else
             {

@@ -32,6 +32,7 @@ namespace RoverGo.UI.Game.Building
         private void Start()
         {
             _audioSource = GameObject.Find("BuildingAudioSource").GetComponent<AudioSource>();
+            _oldScale = transform.parent != null ? transform.parent.localScale : Vector3.zero;
         }
 
         private void Update()

@@ -195,8 +195,7 @@ namespace RoverGo.UI.Game.Building
             set
             {
                 _buyMoreRacesButtonIsEnabled = value;
-                // Unlike the other buttons, this one ignores FunctionalityIsEnabled.
-                BuyMoreRacesButton.interactable = _buyMoreRacesButtonIsEnabled;
+                BuyMoreRacesButton.interactable = _buyMoreRacesButtonIsEnabled && _functionalityIsEnabled;
             }
         }
 
@@ -502,7 +501,7 @@ namespace RoverGo.UI.Game.Building
             var menu = _upgradeNoteShowed != null && _upgradeNoteShowed.Value;
             var upgradePartsNote = UpgradePartsPanel.transform.GetChild(menu ? 3 : 2);
 
-            upgradePartsNote.GetComponent<Image>().raycastTarget = false;
+            UpgradePartsPanel.GetComponent<Image>().raycastTarget = false;
 
             yield return Utils.Anim(.4f, ratio => upgradePartsNote.localScale = Vector3.one * Utils.EaseInOut(1f - ratio));
 

@@ -21,10 +21,14 @@ namespace RoverGo.Domain.Game.Building.Components
         public Pivot AttachedPivot
         {
             get => _attachedPivot;
-            // Each assignment subscribes again without unsubscribing from the previous pivot, so
-            // the old pivot still triggers redraws of this wheel.
+            // The handler moves from the previous pivot to the new one, so only the attached pivot
+            // triggers redraws of this wheel.
             set
             {
+                if (_attachedPivot != null)
+                {
+                    _attachedPivot.RequiresRedrawing -= OnAttachedPivotRequiresRedrawing;
+                }
                 _attachedPivot = value;
                 _attachedPivot.RequiresRedrawing += OnAttachedPivotRequiresRedrawing;
             }
