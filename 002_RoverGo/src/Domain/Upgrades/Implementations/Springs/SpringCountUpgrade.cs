@@ -6,7 +6,7 @@ namespace RoverGo.Domain.Upgrades.Implementations.Springs
     /// <summary>
     /// Shares the CountUpgrades table with the wheel count upgrade.
     /// </summary>
-    [Table("CountUpgrades")]
+    [Table(CountUpgradesTable)]
     public class SpringCountUpgrade: Upgrade
     {
         public override int UpgradeTypeIndex

@@ -6,7 +6,7 @@ namespace RoverGo.Domain.Upgrades.Implementations.Wheels
     /// <summary>
     /// Shares the CountUpgrades table with the spring count upgrade.
     /// </summary>
-    [Table("CountUpgrades")]
+    [Table(CountUpgradesTable)]
     public class WheelCountUpgrade: Upgrade
     {
         public override int UpgradeTypeIndex

@@ -6,7 +6,7 @@ namespace RoverGo.Domain.Upgrades.Implementations.Wheels
     /// <summary>
     /// Shares the LeveledUpgrades table with the motor power upgrade.
     /// </summary>
-    [Table("LeveledUpgrades")]
+    [Table(LeveledUpgradesTable)]
     public class WheelGripUpgrade : Upgrade
     {
         public override int UpgradeTypeIndex
