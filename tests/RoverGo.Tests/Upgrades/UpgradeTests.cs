@@ -156,7 +156,7 @@ namespace RoverGo.Tests.Upgrades
             var shop = new RoverShop(new List<UpgradeColumn> {wheels, springs, rockets});
 
             Assert.Equal(new[] {wheelCollection, gripCollection, rocketCollection}, shop.GetAllUpgradeCollections());
-            Assert.Equal(new Upgrade[] {wheelCollection.Updgrades[0], wheelCollection.Updgrades[1], gripCollection.Updgrades[0], rocketCollection.Updgrades[0]},
+            Assert.Equal(new Upgrade[] {wheelCollection.Upgrades[0], wheelCollection.Upgrades[1], gripCollection.Upgrades[0], rocketCollection.Upgrades[0]},
                 shop.GetAllUpgrades());
         }
     }

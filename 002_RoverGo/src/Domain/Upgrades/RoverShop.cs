@@ -7,18 +7,18 @@ namespace RoverGo.Domain.Upgrades
     /// </summary>
     public class RoverShop
     {
-        private readonly IList<UpgradeColumn> _upgrageColumns;
+        private readonly IList<UpgradeColumn> _upgradeColumns;
 
-        public RoverShop(IList<UpgradeColumn> upgrageColumns)
+        public RoverShop(IList<UpgradeColumn> upgradeColumns)
         {
-            _upgrageColumns = upgrageColumns;
+            _upgradeColumns = upgradeColumns;
         }
 
-        public IList<UpgradeColumn> UpgrageColumns
+        public IList<UpgradeColumn> UpgradeColumns
         {
             get
             {
-                return _upgrageColumns;
+                return _upgradeColumns;
             }
         }
 
@@ -29,7 +29,7 @@ namespace RoverGo.Domain.Upgrades
         public IList<UpgradeCollection> GetAllUpgradeCollections()
         {
             var upgradeCollections = new List<UpgradeCollection>();
-            foreach(var col in UpgrageColumns)
+            foreach(var col in UpgradeColumns)
             {
                 upgradeCollections.AddRange(col.UpgradeCollections);
             }
@@ -45,7 +45,7 @@ namespace RoverGo.Domain.Upgrades
             var upgrades = new List<Upgrade>();
             foreach (var col in GetAllUpgradeCollections())
             {
-                upgrades.AddRange(col.Updgrades);
+                upgrades.AddRange(col.Upgrades);
             }
 
             return upgrades;

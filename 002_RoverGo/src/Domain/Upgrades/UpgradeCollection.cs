@@ -8,21 +8,21 @@ namespace RoverGo.Domain.Upgrades
 	/// </summary>
 	public class UpgradeCollection
 	{
-		private readonly IList<Upgrade> _updgrades;
+		private readonly IList<Upgrade> _upgrades;
 		private int _levelOfNextUpgrade = 1;
 
-		public UpgradeCollection(IList<Upgrade> updgrades)
+		public UpgradeCollection(IList<Upgrade> upgrades)
 		{
-			_updgrades = updgrades;
+			_upgrades = upgrades;
 
 			SetLevelOfCurrentUpgrade(1);
 		}
 		
-		public IList<Upgrade> Updgrades
+		public IList<Upgrade> Upgrades
 		{
 			get
 			{
-				return _updgrades;
+				return _upgrades;
 			}
 		}
 
@@ -66,7 +66,7 @@ namespace RoverGo.Domain.Upgrades
 		{
 			get
 			{
-				return Updgrades.First();
+				return Upgrades.First();
 			}
 		}
 
@@ -75,7 +75,7 @@ namespace RoverGo.Domain.Upgrades
 		/// </summary>
 		public Upgrade GetUpgradeOfLevel(int level)
 		{
-			return Updgrades.FirstOrDefault(u => u.Level == level);
+			return Upgrades.FirstOrDefault(u => u.Level == level);
 		}
 
 		public void SetLevelOfCurrentUpgrade(int level)
