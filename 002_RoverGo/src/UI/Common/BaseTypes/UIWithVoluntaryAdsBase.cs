@@ -40,10 +40,10 @@ namespace RoverGo.UI.Common.BaseTypes {
         /// </summary>
         public void HideAdButton() {
             this.GetStarsButton.gameObject.SetActive(false);
-            var button = this.GetStarsButton.GetComponent<Image>();
-            Color origColor = button.color;
+            var getStarsButtonImage = this.GetStarsButton.GetComponent<Image>();
+            Color origColor = getStarsButtonImage.color;
             origColor.a = 0;
-            button.color = origColor;
+            getStarsButtonImage.color = origColor;
         }
 
         public void ShowVideoAdPanel() {

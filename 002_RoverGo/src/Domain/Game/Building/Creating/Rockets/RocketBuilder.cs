@@ -94,7 +94,7 @@ namespace RoverGo.Domain.Game.Building.Creating.Rockets
             if (DistanceToBarIsUnderSnappingLength(barToSnap, newPosition, phase)
                 && _newRocketPositionValidator.RocketCanBeAttachedToBar(_actualRocket, barToSnap, phase))
             {                
-                HandlePositionChangedInSnappingAreaOfPivot(barToSnap, phase);
+                HandlePositionChangedInSnappingAreaOfBar(barToSnap, phase);
             }else
             {
                 HandlePositionChangedNotInSnappingArea(newPosition);
@@ -132,7 +132,7 @@ namespace RoverGo.Domain.Game.Building.Creating.Rockets
         /// Every move inside the area replaces the placed rocket with a new one at the new phase,
         /// rather than moving it.
         /// </summary>
-        private void HandlePositionChangedInSnappingAreaOfPivot(SteelBar barToSnap, float phase)
+        private void HandlePositionChangedInSnappingAreaOfBar(SteelBar barToSnap, float phase)
         {
             // On entering the area the preview is taken out; while staying inside, the previous
             // snapped rocket is.
