@@ -53,14 +53,12 @@ namespace RoverGo.CoreObjects.Players {
             // Plain int addition with no overflow check.
             int totalMoney = firstAmount + secondAmount;
 
-            Money totalMoneyAmount = new Money( totalMoney );
-            return totalMoneyAmount;
+            return new Money( totalMoney );
         }
 
         public static Money operator -(Money money) {
             int inverseAmount = money != null ? -money.TotalMoney : 0;
-            Money inversedMoney = new Money( inverseAmount );
-            return inversedMoney;
+            return new Money( inverseAmount );
         }
 
         public static bool operator >=(Money left, Money right) {

@@ -42,8 +42,7 @@ namespace RoverGo.Infrastructure.DataAccess.Common
 			get
 			{
 				var folder = Path.Combine(_streamingAssetsPath, DataFolderName);
-				var file = Path.Combine(folder, EncryptedConfigurationDbName);
-				return file;
+				return Path.Combine(folder, EncryptedConfigurationDbName);
 			}
 		}
 

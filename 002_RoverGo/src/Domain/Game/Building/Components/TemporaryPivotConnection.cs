@@ -43,11 +43,10 @@ namespace RoverGo.Domain.Game.Building.Components
         public static TemporaryPivotConnection CreateAlwaysInvalidTemporaryPivotConnection(Pivot constructedPivot,
             PivotConnection actualConnection)
         {
-            var connection = new TemporaryPivotConnection(constructedPivot, actualConnection)
+            return new TemporaryPivotConnection(constructedPivot, actualConnection)
             {
                 IsAlwaysInvalid = true
             };
-            return connection;
         }
 
         private void OnCollisionChanged(object sender, EventArgs e)

@@ -120,19 +120,16 @@ namespace RoverGo.Domain.Game.Building.Creating.Common
      
         public virtual TemporaryWheel CreateTemporaryWheel(Vector position)
         {
-            var robotPart = new TemporaryWheel {Position = position};
-            return robotPart;
+            return new TemporaryWheel {Position = position};
         }
 
         public virtual Wheel CreateWheel(Pivot pivotToAttach)
         {
-            var robotPart = new Wheel(pivotToAttach);
-            return robotPart;
+            return new Wheel(pivotToAttach);
         }
         public virtual TemporaryRocket CreateTemporaryRocket(Vector position)
         {
-            var robotPart = new TemporaryRocket {Position = position};
-            return robotPart;
+            return new TemporaryRocket {Position = position};
         }
         public virtual Rocket CreateRocket(SteelBar barToAttach, float phase)
         {              
