@@ -1,5 +1,5 @@
 // Replacement of the sqlite-net attributes that the game's data classes carry. The game's own
-// namespace is kept because CreateFlags.cs of the first commit already stands in it.
+// namespace is kept because its CreateFlags.cs already stands in it.
 using System;
 
 namespace RoverGo.Infrastructure.DataAccess.SQLite
